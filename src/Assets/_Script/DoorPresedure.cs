@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class DoorPresedure : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
