@@ -170,24 +170,62 @@ public class JobTests
         Assert.Equal(new Vector3(1, -1, 1), lever.child.transform.localScale);
     }
 
-    [Fact]
-    public void ToasterButtonMakesBread()
+    static GameObject Toaster()
     {
-        ToasterButton button = Usable<ToasterButton>();
-        button.toaster = new GameObject("Toaster");
-        GameObject bread = button.toaster.AddComponent<BreedMachine>().bread = new GameObject("Bread");
-        bread.AddComponent<Animator>();
-        Scene.Step();
-        Assert.False(bread.activeSelf);
-        Scene.Step(KeyCode.E);
-        Assert.True(Set(button, "Press"));
-        Assert.True(bread.activeSelf);
-        Assert.False(Set(bread.transform, "BreadCreation"));
+        GameObject toaster = new GameObject("Toaster");
+        toaster.AddComponent<BreedMachine>().bread = new GameObject("Bread");
+        toaster.GetComponent<BreedMachine>().bread.AddComponent<Animator>();
+        return toaster;
+    }
+
+    static void AssertBreadMadeIn3Seconds(GameObject toaster)
+    {
+        Transform bread = toaster.GetComponent<BreedMachine>().bread.transform;
+        Assert.True(bread.gameObject.activeSelf);
+        Assert.False(Set(bread, "BreadCreation"));
         for (int i = 0; i < 151; i++)
         {
             Scene.Step();
         }
-        Assert.True(Set(bread.transform, "BreadCreation"));
+        Assert.True(Set(bread, "BreadCreation"));
+    }
+
+    [Fact]
+    public void ToasterButtonMakesBread()
+    {
+        ToasterButton button = Usable<ToasterButton>();
+        button.toaster = Toaster();
+        Scene.Step();
+        Assert.False(button.toaster.GetComponent<BreedMachine>().bread.activeSelf);
+        Scene.Step(KeyCode.E);
+        Assert.True(Set(button, "Press"));
+        AssertBreadMadeIn3Seconds(button.toaster);
+    }
+
+    [Fact]
+    public void ButtonStartsTheBreedMachine()
+    {
+        ButtonManager button = Usable<ButtonManager>();
+        button.operation = "breedMachine";
+        button.breedMachine = Toaster();
+        Scene.Step(KeyCode.E);
+        AssertBreadMadeIn3Seconds(button.breedMachine);
+    }
+
+    [Fact]
+    public void ButtonTapPoursACopyOfThePrefab()
+    {
+        ButtonManager button = Usable<ButtonManager>();
+        button.operation = "tap";
+        GameObject drop = Block("Drop", "Water", 10, 10, 1, 1);
+        drop.AddComponent<Water>();
+        button.prefab = drop.transform;
+        button.position = new GameObject("Position");
+        button.position.transform.position = new Vector3(20, 5, 0);
+        Scene.Step(KeyCode.E);
+        Collider2D copy = Physics2D.OverlapCircle(new Vector3(20, 5, 0), 0.1f);
+        Assert.True(copy.gameObject != drop && copy.tag == "Water" && copy.GetComponent<Water>().gameObject == copy.gameObject);
+        Assert.Equal(new Vector3(10, 10, 0), drop.transform.position);
     }
 
     [Fact]

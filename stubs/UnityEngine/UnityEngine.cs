@@ -28,6 +28,25 @@ namespace UnityEngine
             Debug.Log(obj.name + " destroyed");
         }
 
+        // A new active object with the original's name, tag and copies of its components, at position.
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            GameObject copy = new GameObject(source.name) { tag = source.tag };
+            copy.transform.position = position;
+            foreach (Component component in source.components.Skip(1))
+            {
+                Component clone = (Component)component.MemberwiseClone();
+                clone.gameObject = copy;
+                if (clone is MonoBehaviour behaviour)
+                {
+                    behaviour.started = false;
+                }
+                copy.components.Add(clone);
+            }
+            return original is GameObject ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
+        }
+
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || !Alive(a) && !Alive(b);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => this == other as Object;
@@ -120,6 +139,11 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+    }
+
+    public struct Quaternion
+    {
+        public static Quaternion identity => new Quaternion();
     }
 
     public class Rigidbody2D : Component

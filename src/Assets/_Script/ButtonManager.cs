@@ -83,14 +83,15 @@ public class ButtonManager : MonoBehaviour
     }
     public void CreateObject()
     {
-        
+        Instantiate(prefab, position.transform.position, Quaternion.identity);
     }
     public void BreedMachineInteraction()
     {
+        breedMachine.GetComponent<BreedMachine>().Create();
     }
     public void TapInteraction()
     {
-        
+        CreateObject();
     }
     public void PastaInteraction()
     {
