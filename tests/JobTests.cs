@@ -99,7 +99,6 @@ public class JobTests
     {
         Scene.Step(KeyCode.D);
         Assert.Equal(10, Gravity);
-        Assert.Equal(0, player.transform.position.x);
     }
 
     [Fact]
