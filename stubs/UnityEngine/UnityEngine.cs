@@ -34,7 +34,7 @@ namespace UnityEngine
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             GameObject copy = new GameObject(source.name) { tag = source.tag };
             copy.transform.position = position;
-            foreach (Component component in source.components.Skip(1))
+            foreach (Component component in source.components.Where(component => !(component is Transform)))
             {
                 Component clone = (Component)component.MemberwiseClone();
                 clone.gameObject = copy;
