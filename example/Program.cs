@@ -1,10 +1,9 @@
-// The engine's part, and no more: builds one level in code, as its scene would hold it, then runs
-// a frame for each line of standard input, the letters in it (a, d, w, s, e) being the keys held.
+// The engine's part: builds one level in code, then runs a frame for each line of standard input,
+// the letters in it (a, d, w, s, e) being the keys held.
 using System;
 using System.Linq;
 using UnityEngine;
 
-// No art: an object is its collider's box, if any.
 GameObject Block(string name, float x, float y, float width = 1, float height = 1, string tag = "Untagged", bool trigger = false)
 {
     GameObject block = new GameObject(name) { tag = tag };
@@ -30,14 +29,17 @@ player.AddComponent<AudioSource>();
 player.AddComponent<AudioManager>().sounds = new[] { new AudioClip { name = "Fare_fitifiti yurume loop" } };
 PlayerController controller = player.AddComponent<PlayerController>();
 controller.moveSpeed = 5;
-controller.visual = new GameObject("Visual").transform;
-controller.groundChecks = new[] { new GameObject("Left foot").transform, new GameObject("Right foot").transform };
-foreach (Transform child in controller.groundChecks.Append(controller.visual))
+
+Transform Child(string name, float x, float y)
 {
+    Transform child = new GameObject(name).transform;
     child.parent = player.transform;
+    child.localPosition = new Vector3(x, y, 0);
+    return child;
 }
-controller.groundChecks[0].localPosition = new Vector3(-0.3f, -0.6f, 0);
-controller.groundChecks[1].localPosition = new Vector3(0.3f, -0.6f, 0);
+
+controller.visual = Child("Visual", 0, 0);
+controller.groundChecks = new[] { Child("Left foot", -0.3f, -0.6f), Child("Right foot", 0.3f, -0.6f) };
 GameObject camera = new GameObject("Camera");
 camera.transform.position = new Vector3(0, 0, -10);
 camera.AddComponent<CameraController>().player = player;

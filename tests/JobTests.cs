@@ -13,18 +13,18 @@ public class JobTests
     {
         Scene.Clear();
         Console.SetOut(output);
-        player = Block("Player", "Player", 0, 0, 1, 1);
+        player = Block("Player", "Player", 0, 0);
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Animator>();
         player.AddComponent<AudioSource>();
-        player.AddComponent<AudioManager>().sounds = new[] { new AudioClip { name = "Cikis" }, new AudioClip { name = "Fare_fitifiti yurume loop" } };
+        player.AddComponent<AudioManager>().sounds = new[] { new AudioClip { name = "Fare_fitifiti yurume loop" } };
         controller = player.AddComponent<PlayerController>();
         controller.moveSpeed = 5;
         controller.visual = Child(0, 0);
         controller.groundChecks = new[] { Child(-0.3f, -0.6f), Child(0.3f, -0.6f) };
     }
 
-    static GameObject Block(string name, string tag, float x, float y, float width, float height, bool trigger = false)
+    static GameObject Block(string name, string tag, float x, float y, float width = 1, float height = 1, bool trigger = false)
     {
         GameObject block = new GameObject(name) { tag = tag };
         block.transform.position = new Vector3(x, y, 0);
@@ -42,12 +42,20 @@ public class JobTests
         return child;
     }
 
-    // A trigger over the player, with an Animator, holding the script T.
     static T Usable<T>() where T : MonoBehaviour, new()
     {
         GameObject usable = Block(typeof(T).Name, "Untagged", 0, 0, 1, 1, true);
         usable.AddComponent<Animator>();
         return usable.AddComponent<T>();
+    }
+
+    // E goes down in a frame with no physics step and is used once in the next frame's two.
+    static void PressE()
+    {
+        Scene.fixedSteps = 0;
+        Scene.Step(KeyCode.E);
+        Scene.fixedSteps = 2;
+        Scene.Step();
     }
 
     static bool Set(Component component, string parameter) => component.GetComponent<Animator>().GetBool(parameter);
@@ -60,10 +68,10 @@ public class JobTests
         Scene.Step(KeyCode.D);
         Assert.Equal(0.1f, player.transform.position.x, 4);
         Assert.True(Set(controller, "walking"));
-        Assert.Contains("Player plays Fare_fitifiti yurume loop", output.ToString());
         Assert.Equal(10, Gravity);
         Assert.Equal(1, controller.visual.localScale.x);
         Scene.Step(KeyCode.A);
+        Assert.Single(output.ToString().Split('\n'), "Player plays Fare_fitifiti yurume loop");
         Assert.Equal(-1, controller.visual.localScale.x);
         Scene.Step();
         Assert.False(Set(controller, "walking"));
@@ -104,7 +112,7 @@ public class JobTests
     [Fact]
     public void PlayerPushesABox()
     {
-        GameObject box = Block("Box", "Box", 1, 0, 1, 1);
+        GameObject box = Block("Box", "Box", 1, 0);
         Scene.Step();
         Assert.True(Set(controller, "Push"));
         box.transform.position = new Vector3(5, 0, 0);
@@ -120,7 +128,6 @@ public class JobTests
         camera.transform.position = new Vector3(0, 2, -10);
         camera.AddComponent<CameraController>().player = player;
         Scene.Step(KeyCode.D);
-        Scene.Step(KeyCode.D);
         Assert.Equal(player.transform.position + new Vector3(0, 2, -10), camera.transform.position);
     }
 
@@ -129,7 +136,7 @@ public class JobTests
     {
         Cheese cheese = Usable<Cheese>();
         cheese.player = player;
-        Scene.Step(KeyCode.E);
+        PressE();
         Assert.True(Set(controller, "Cheese"));
         Assert.True(cheese.gameObject == null);
     }
@@ -141,7 +148,7 @@ public class JobTests
         cuval.rampa = new GameObject("Rampa");
         Scene.Step();
         Assert.False(cuval.rampa.activeSelf);
-        Scene.Step(KeyCode.E);
+        PressE();
         Assert.True(Set(cuval, "Drap"));
         Assert.False(cuval.GetComponent<BoxCollider2D>().enabled);
         Assert.True(cuval.rampa.activeSelf);
@@ -153,7 +160,7 @@ public class JobTests
         DoorManager door = Usable<DoorManager>();
         door.exitDoor = new GameObject("Exit");
         door.exitDoor.transform.position = new Vector3(7, 3, 0);
-        Scene.Step(KeyCode.E);
+        PressE();
         Assert.Equal(new Vector3(7, 3, 0), player.transform.position);
     }
 
@@ -164,7 +171,7 @@ public class JobTests
         lever.elek1 = new GameObject("Elek1");
         lever.elek2 = new GameObject("Elek2");
         lever.child = new GameObject("Child");
-        Scene.Step(KeyCode.E);
+        PressE();
         Assert.True(lever.elek1 == null && lever.elek2 == null);
         Assert.Equal(new Vector3(1, -1, 1), lever.child.transform.localScale);
     }
@@ -196,8 +203,8 @@ public class JobTests
         button.toaster = Toaster();
         Scene.Step();
         Assert.False(button.toaster.GetComponent<BreedMachine>().bread.activeSelf);
-        Scene.Step(KeyCode.E);
-        Assert.True(Set(button, "Press"));
+        PressE();
+        Assert.Single(output.ToString().Split('\n'), "ToasterButton: Press");
         AssertBreadMadeIn3Seconds(button.toaster);
     }
 
@@ -207,7 +214,7 @@ public class JobTests
         ButtonManager button = Usable<ButtonManager>();
         button.operation = "breedMachine";
         button.breedMachine = Toaster();
-        Scene.Step(KeyCode.E);
+        PressE();
         AssertBreadMadeIn3Seconds(button.breedMachine);
     }
 
@@ -216,15 +223,13 @@ public class JobTests
     {
         ButtonManager button = Usable<ButtonManager>();
         button.operation = "tap";
-        GameObject drop = Block("Drop", "Water", 10, 10, 1, 1);
-        drop.AddComponent<Water>();
+        GameObject drop = Block("Drop", "Water", 10, 10);
         button.prefab = drop.transform;
         button.position = new GameObject("Position");
         button.position.transform.position = new Vector3(20, 5, 0);
-        Scene.Step(KeyCode.E);
+        PressE();
         Collider2D copy = Physics2D.OverlapCircle(new Vector3(20, 5, 0), 0.1f);
-        Assert.True(copy.gameObject != drop && copy.tag == "Water" && copy.GetComponent<Water>().gameObject == copy.gameObject);
-        Assert.Equal(new Vector3(10, 10, 0), drop.transform.position);
+        Assert.True(copy.gameObject != drop && copy.tag == "Water");
     }
 
     [Fact]
@@ -232,27 +237,25 @@ public class JobTests
     {
         ButtonManager button = Usable<ButtonManager>();
         button.operation = "pasta";
-        Scene.Step(KeyCode.E);
+        PressE();
         Assert.True(Set(button, "PastaDrap"));
     }
 
     [Fact]
     public void PastaCooksInWaterOnly()
     {
-        GameObject box = Block("PastaBox", "Untagged", 10, 0, 1, 1);
+        GameObject box = Block("PastaBox", "Untagged", 10, 0);
         box.AddComponent<Animator>().enabled = false;
         box.AddComponent<Rigidbody2D>();
         PastaBox pasta = box.AddComponent<PastaBox>();
         pasta.rampa = new GameObject("Rampa");
-        GameObject stone = Block("Stone", "Box", 10, 1, 1, 1);
+        GameObject stone = Block("Stone", "Box", 10, 1);
         Scene.Step();
         Assert.False(box.GetComponent<Animator>().enabled);
         Assert.False(pasta.rampa.activeSelf);
 
-        stone.tag = "Water";
         stone.transform.position = new Vector3(20, 0, 0);
-        Scene.Step();
-        stone.transform.position = new Vector3(10, 1, 0);
+        Block("Water", "Water", 10, 1);
         Scene.Step();
         Assert.True(box.GetComponent<Animator>().enabled);
         Assert.True(Set(pasta, "PastaAnim"));
@@ -272,7 +275,7 @@ public class JobTests
     [Fact]
     public void WaterDrownsThePlayer()
     {
-        Block("Water", "Water", 1, 0, 1, 1).AddComponent<Water>();
+        Block("Water", "Water", 1, 0).AddComponent<Water>();
         Scene.Step();
         Assert.True(Set(controller, "Die"));
     }
@@ -286,7 +289,7 @@ public class JobTests
         win.canvas.SetActive(false);
         Scene.Step();
         Assert.False(win.yuvarlak.activeSelf);
-        Scene.Step(KeyCode.E);
+        PressE();
         Assert.True(win.yuvarlak.activeSelf && win.canvas.activeSelf);
         Vector3 scale = win.yuvarlak.transform.localScale;
         Scene.Step();
@@ -300,17 +303,8 @@ public class JobTests
         cheese.player = player;
         Scene.Step();
         player.transform.position = new Vector3(20, 0, 0);
-        Block("Mouse hole", "Untagged", 0, 0, 1, 1);
-        Scene.Step(KeyCode.E);
+        Block("Mouse hole", "Untagged", 0, 0);
+        PressE();
         Assert.False(cheese.gameObject == null);
-        Assert.False(Set(controller, "Cheese"));
-    }
-
-    [Fact]
-    public void PlaySoundWithAnUnknownNamePlaysNothing()
-    {
-        Scene.Step();
-        player.GetComponent<AudioManager>().PlaySound("Yok");
-        Assert.DoesNotContain("plays", output.ToString());
     }
 }

@@ -1,6 +1,5 @@
 // A stand-in for the Unity engine, not Unity itself: only the UnityEngine members that the scripts
-// in src/Assets/_Script call, and one static Scene that the host steps a frame at a time.
-// No physics response, no rendering, no scene files. The console is its screen and speaker.
+// call, and a static Scene that the host steps a frame at a time. The console is its screen.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,10 +27,9 @@ namespace UnityEngine
             Debug.Log(obj.name + " destroyed");
         }
 
-        // A new active object with the original's name, tag and copies of its components, at position.
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Component
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            GameObject source = original.gameObject;
             GameObject copy = new GameObject(source.name) { tag = source.tag };
             copy.transform.position = position;
             foreach (Component component in source.components.Where(component => !(component is Transform)))
@@ -44,7 +42,7 @@ namespace UnityEngine
                 }
                 copy.components.Add(clone);
             }
-            return original is GameObject ? copy as T : copy.components[source.components.IndexOf(original as Component)] as T;
+            return copy.components[source.components.IndexOf(original)] as T;
         }
 
         public static bool operator ==(Object a, Object b) => ReferenceEquals(a, b) || !Alive(a) && !Alive(b);
@@ -152,7 +150,7 @@ namespace UnityEngine
 
         public void MovePosition(Vector3 position)
         {
-            transform.position = new Vector3(position.x, position.y, transform.position.z);
+            transform.position = position;
         }
     }
 
@@ -165,7 +163,6 @@ namespace UnityEngine
     {
         public Vector3 size = new Vector3(1, 1, 0);
 
-        // The squared distance from point to this box grown by extra.
         internal float SqrGap(Vector3 point, Vector3 extra)
         {
             float dx = Math.Max(Math.Abs(point.x - transform.position.x) - (size.x + extra.x) / 2, 0);
@@ -195,7 +192,16 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public void PlayOneShot(AudioClip clip) => Debug.Log(gameObject.name + " plays " + clip.name);
+        float playingUntil;
+
+        public bool isPlaying => Time.time < playingUntil;
+
+        // No art: every clip is a second of silence.
+        public void PlayOneShot(AudioClip clip)
+        {
+            playingUntil = Time.time + 1;
+            Debug.Log(gameObject.name + " plays " + clip.name);
+        }
     }
 
     public class AudioClip : Object
@@ -250,18 +256,21 @@ namespace UnityEngine
         }
     }
 
-    // The engine's loop: the host calls Step once a frame with the keys held in that frame.
+    // The engine's loop: the host calls Step once a frame with the keys held.
     public static class Scene
     {
         internal static List<GameObject> objects = new List<GameObject>();
         static List<(MonoBehaviour owner, IEnumerator routine, float resumeAt)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
         static List<(BoxCollider2D, BoxCollider2D)> touching = new List<(BoxCollider2D, BoxCollider2D)>();
+        // Physics steps in a frame: in Unity none, one or more.
+        public static int fixedSteps = 1;
 
         public static void Clear()
         {
             objects.Clear();
             routines.Clear();
             touching.Clear();
+            fixedSteps = 1;
             Input.held = Input.last = new KeyCode[0];
             Time.time = 0;
         }
@@ -276,8 +285,11 @@ namespace UnityEngine
                 behaviour.started = true;
                 Send(behaviour, "Start");
             }
-            Send("FixedUpdate");
-            Contacts();
+            for (int i = 0; i < fixedSteps; i++)
+            {
+                Send("FixedUpdate");
+                Contacts();
+            }
             Send("Update");
             foreach (var waiting in routines.Where(waiting => waiting.resumeAt <= Time.time).ToList())
             {
@@ -343,7 +355,6 @@ namespace UnityEngine
             }
         }
 
-        // Reaches the scripts' private methods by name, as Unity's messages do.
         static void Send(MonoBehaviour behaviour, string message, params object[] arguments)
         {
             MethodInfo method = behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

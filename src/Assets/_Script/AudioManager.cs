@@ -21,7 +21,7 @@ public class AudioManager : MonoBehaviour
     {
         for (int i = 0; i < sounds.Length; i++)
         {
-            if (sounds[i].name == audioSourceName)
+            if (sounds[i].name == audioSourceName && !audioSource.isPlaying)
             {
                 audioSource.PlayOneShot(sounds[i]);
                 break;

@@ -10,6 +10,7 @@ public class ButtonManager : MonoBehaviour
     public GameObject position;
     public List<InteractionClass> interactionList = new List<InteractionClass>();
     public string operation;
+    bool pressed, pressedThisStep;
     
     void Start()
     {
@@ -23,7 +24,13 @@ public class ButtonManager : MonoBehaviour
 
     void Update()
     {
-        
+        pressed |= Input.GetKeyDown(KeyCode.E);
+    }
+
+    void FixedUpdate()
+    {
+        pressedThisStep = pressed;
+        pressed = false;
     }
     int InteractionCode(string _interactionName)
     {
@@ -72,7 +79,7 @@ public class ButtonManager : MonoBehaviour
 
     private void OnTriggerStay2D(Collider2D col)
     {
-        if(Input.GetKeyDown(KeyCode.E))
+        if(pressedThisStep)
         {
             if (col.gameObject.tag == "Player")
             {

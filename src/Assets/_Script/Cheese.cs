@@ -3,6 +3,7 @@ using UnityEngine;
 public class Cheese : MonoBehaviour
 {
     public GameObject player;
+    bool pressed, pressedThisStep;
     void Start()
     {
         
@@ -10,7 +11,13 @@ public class Cheese : MonoBehaviour
 
     void Update()
     {
-        
+        pressed |= Input.GetKeyDown(KeyCode.E);
+    }
+
+    void FixedUpdate()
+    {
+        pressedThisStep = pressed;
+        pressed = false;
     }
 
     private void OnTriggerStay2D(Collider2D collision)
@@ -19,7 +26,7 @@ public class Cheese : MonoBehaviour
         if (collision.tag == "Player")
         {
 
-            if (Input.GetKeyDown(KeyCode.E))
+            if (pressedThisStep)
             {
                 player.GetComponent<Animator>().SetTrigger("Cheese");
                 Destroy(this.gameObject);

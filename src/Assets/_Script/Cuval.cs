@@ -3,6 +3,7 @@ using UnityEngine;
 public class Cuval : MonoBehaviour
 {
     public GameObject rampa;
+    bool pressed, pressedThisStep;
     void Start()
     {
         rampa.SetActive(false);
@@ -10,7 +11,13 @@ public class Cuval : MonoBehaviour
 
     void Update()
     {
-        
+        pressed |= Input.GetKeyDown(KeyCode.E);
+    }
+
+    void FixedUpdate()
+    {
+        pressedThisStep = pressed;
+        pressed = false;
     }
 
     private void OnTriggerStay2D(Collider2D collision)
@@ -19,7 +26,7 @@ public class Cuval : MonoBehaviour
         if (collision.tag == "Player")
         {
 
-            if (Input.GetKeyDown(KeyCode.E))
+            if (pressedThisStep)
             {
                 
                 GetComponent<Animator>().SetTrigger("Drap");

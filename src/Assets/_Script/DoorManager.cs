@@ -3,6 +3,7 @@ using UnityEngine;
 public class DoorManager : MonoBehaviour
 {
     public GameObject exitDoor;
+    bool pressed, pressedThisStep;
 
     void Start()
     {
@@ -11,12 +12,18 @@ public class DoorManager : MonoBehaviour
 
     void Update()
     {
-        
+        pressed |= Input.GetKeyDown(KeyCode.E);
+    }
+
+    void FixedUpdate()
+    {
+        pressedThisStep = pressed;
+        pressed = false;
     }
 
     private void OnTriggerStay2D(Collider2D col)
     {
-        if (Input.GetKeyDown(KeyCode.E))
+        if (pressedThisStep)
         {
             if (col.gameObject.tag == "Player")
             {

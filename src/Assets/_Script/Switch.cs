@@ -5,6 +5,7 @@ public class Switch : MonoBehaviour
     public GameObject elek1;
     public GameObject elek2;
     public GameObject child;
+    bool pressed, pressedThisStep;
     void Start()
     {
         
@@ -12,14 +13,20 @@ public class Switch : MonoBehaviour
 
     void Update()
     {
-        
+        pressed |= Input.GetKeyDown(KeyCode.E);
+    }
+
+    void FixedUpdate()
+    {
+        pressedThisStep = pressed;
+        pressed = false;
     }
 
     private void OnTriggerStay2D(Collider2D collision)
     {
         if(collision.tag == "Player")
         {
-            if(Input.GetKeyDown(KeyCode.E))
+            if(pressedThisStep)
             {
                 Destroy(elek1);
                 Destroy(elek2);

@@ -5,6 +5,7 @@ public class Win : MonoBehaviour
     public GameObject yuvarlak;
     public GameObject canvas;
     bool isActive = false;
+    bool pressed, pressedThisStep;
     void Start()
     {
         yuvarlak.SetActive(false);
@@ -12,6 +13,7 @@ public class Win : MonoBehaviour
 
     void Update()
     {
+        pressed |= Input.GetKeyDown(KeyCode.E);
         if(isActive)
         {
             yuvarlak.transform.localScale = yuvarlak.transform.localScale + new Vector3(7,7,0);
@@ -19,9 +21,15 @@ public class Win : MonoBehaviour
         }
     }
 
+    void FixedUpdate()
+    {
+        pressedThisStep = pressed;
+        pressed = false;
+    }
+
     private void OnTriggerStay2D(Collider2D col)
     {
-        if (Input.GetKeyDown(KeyCode.E))
+        if (pressedThisStep)
         {
             if (col.gameObject.tag == "Player")
             {
