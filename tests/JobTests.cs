@@ -58,7 +58,7 @@ public class JobTests
         Scene.Step();
     }
 
-    static bool Set(Component component, string parameter) => component.GetComponent<Animator>().GetBool(parameter);
+    static bool IsSet(Component component, string parameter) => component.GetComponent<Animator>().GetBool(parameter);
     float Gravity => player.GetComponent<Rigidbody2D>().gravityScale;
 
     [Fact]
@@ -67,14 +67,14 @@ public class JobTests
         Block("Floor", "Horizontal", 0, -1, 10, 1);
         Scene.Step(KeyCode.D);
         Assert.Equal(0.1f, player.transform.position.x, 4);
-        Assert.True(Set(controller, "walking"));
+        Assert.True(IsSet(controller, "walking"));
         Assert.Equal(10, Gravity);
         Assert.Equal(1, controller.visual.localScale.x);
         Scene.Step(KeyCode.A);
         Assert.Single(output.ToString().Split('\n'), "Player plays Fare_fitifiti yurume loop");
         Assert.Equal(-1, controller.visual.localScale.x);
         Scene.Step();
-        Assert.False(Set(controller, "walking"));
+        Assert.False(IsSet(controller, "walking"));
     }
 
     [Fact]
@@ -114,10 +114,10 @@ public class JobTests
     {
         GameObject box = Block("Box", "Box", 1, 0);
         Scene.Step();
-        Assert.True(Set(controller, "Push"));
+        Assert.True(IsSet(controller, "Push"));
         box.transform.position = new Vector3(5, 0, 0);
         Scene.Step();
-        Assert.False(Set(controller, "Push"));
+        Assert.False(IsSet(controller, "Push"));
     }
 
     [Fact]
@@ -137,7 +137,7 @@ public class JobTests
         Cheese cheese = Usable<Cheese>();
         cheese.player = player;
         PressE();
-        Assert.True(Set(controller, "Cheese"));
+        Assert.True(IsSet(controller, "Cheese"));
         Assert.True(cheese.gameObject == null);
     }
 
@@ -149,7 +149,7 @@ public class JobTests
         Scene.Step();
         Assert.False(cuval.rampa.activeSelf);
         PressE();
-        Assert.True(Set(cuval, "Drap"));
+        Assert.True(IsSet(cuval, "Drap"));
         Assert.False(cuval.GetComponent<BoxCollider2D>().enabled);
         Assert.True(cuval.rampa.activeSelf);
     }
@@ -188,12 +188,12 @@ public class JobTests
     {
         Transform bread = toaster.GetComponent<BreedMachine>().bread.transform;
         Assert.True(bread.gameObject.activeSelf);
-        Assert.False(Set(bread, "BreadCreation"));
+        Assert.False(IsSet(bread, "BreadCreation"));
         for (int i = 0; i < 151; i++)
         {
             Scene.Step();
         }
-        Assert.True(Set(bread, "BreadCreation"));
+        Assert.True(IsSet(bread, "BreadCreation"));
     }
 
     [Fact]
@@ -238,7 +238,7 @@ public class JobTests
         ButtonManager button = Usable<ButtonManager>();
         button.operation = "pasta";
         PressE();
-        Assert.True(Set(button, "PastaDrap"));
+        Assert.True(IsSet(button, "PastaDrap"));
     }
 
     [Fact]
@@ -258,7 +258,7 @@ public class JobTests
         Block("Water", "Water", 10, 1);
         Scene.Step();
         Assert.True(box.GetComponent<Animator>().enabled);
-        Assert.True(Set(pasta, "PastaAnim"));
+        Assert.True(IsSet(pasta, "PastaAnim"));
         Assert.Equal(0, box.GetComponent<Rigidbody2D>().gravityScale);
         Assert.False(box.GetComponent<BoxCollider2D>().enabled);
         Assert.True(pasta.rampa.activeSelf);
@@ -269,7 +269,7 @@ public class JobTests
     {
         Usable<Trap>().player = player;
         Scene.Step();
-        Assert.True(Set(controller, "Die"));
+        Assert.True(IsSet(controller, "Die"));
     }
 
     [Fact]
@@ -277,7 +277,7 @@ public class JobTests
     {
         Block("Water", "Water", 1, 0).AddComponent<Water>();
         Scene.Step();
-        Assert.True(Set(controller, "Die"));
+        Assert.True(IsSet(controller, "Die"));
     }
 
     [Fact]
